@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+
+
+[Serializable]
+public class HiScorBtn : MonoBehaviour
+{
+	public HiScorBtn() //Constructor of Class
+	{
+	}
+	
+	public virtual void OnMouseDown()
+	{
+		SoundManager.I.btn();
+	}
+	
+	public virtual void OnMouseUp()
+	{
+		// Acts only while the texture is enabled, because the title screen disables this button
+		// instead of deactivating it.
+		if (GetComponent<GUITexture>().enabled)GUI_manager.I.getOptions();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+
+
+[Serializable]
+public class OptsBtn : MonoBehaviour
+{
+	public OptsBtn() //Constructor of Class
+	{
+	}
+	public virtual void OnMouseDown()
+	{
+		SoundManager.I.btn();
+	}
+	
+	public virtual void OnMouseUp()
+	{
+		GUI_manager.I.getOptions();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+
+
+[Serializable]
+public class PlayBtn : MonoBehaviour
+{
+	private GameObject coreObject;
+	
+	public PlayBtn() //Constructor of Class
+	{
+	}
+	
+	public virtual void Start()
+	{
+		coreObject = GameObject.Find("CoreObject") as GameObject;
+	}
+	
+	public virtual void OnMouseDown()
+	{
+		SoundManager.I.btn();
+	}
+	
+	public virtual void OnMouseUp()
+	{
+		// Sets the limited mode before switching screens so the next scene starts in timed play.
+		SceneManager.I.setLimited();
+		GUI_manager.I.getPlay();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+
+
+[Serializable]
+public class Smash_Fx_JS : MonoBehaviour
+{
+	private Transform cam;
+	
+	public Sprite rus;
+	
+	public Smash_Fx_JS() //Constructor of Class
+	{
+	}
+	
+	public virtual void Start()
+	{
+	if(SceneManager.I.ru) {
+		SpriteRenderer sp = transform.Find("Smash_Smash").gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+		sp.sprite = rus;
+		}
+		
+		cam = Camera.main.transform;
+	}
+	
+	public virtual void Update()
+	{
+		// Turns the effect to face the main camera every frame.
+		transform.LookAt(cam);
+		
+	}
+	
+	public virtual void explo()
+	{
+		Destroy(gameObject);
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+
+
+[Serializable]
+public class UnlimitedBtn : MonoBehaviour
+{
+	private GameObject coreObject;
+	
+	public UnlimitedBtn() //Constructor of Class
+	{
+	}
+	
+	public virtual void Start()
+	{
+		coreObject = GameObject.Find("CoreObject") as GameObject;
+	}
+	
+	public virtual void OnMouseDown()
+	{
+		SoundManager.I.accept();
+	}
+	
+	public virtual void OnMouseUp()
+	{
+		// Sets the unlimited mode before switching screens so the next scene starts without the
+		// time limit.
+		SceneManager.I.setUnlimited();
+		GUI_manager.I.getPlay();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

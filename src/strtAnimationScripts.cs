@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Plays two one-shot sounds, presumably from animation events, and swaps the final sprite by
+/// language flag.
+/// </summary>
+[System.Serializable]
+public class strtAnimationScripts : MonoBehaviour
+{
+	public AudioClip clip1;
+	private AudioSource clip1Source;
+	public AudioClip clip2;
+	private AudioSource clip2Source;
+	public Sprite[] go;
+	private SoundManager soundManager;
+	public virtual void Start()
+	{
+		strtAnimationScripts self = this;
+		soundManager = SoundManager.I;
+		// Each call adds a new AudioSource to this object, so Start must run only once per object.
+		clip1Source = self.newSound(clip1);
+		clip2Source = self.newSound(clip2);
+		return;
+	}
+
+	public virtual void geGO()
+	{
+		SpriteRenderer spriteRendr;
+		spriteRendr = transform.Find("go").gameObject.GetComponent<SpriteRenderer>();
+		// Sprite index 1 is used when the ru flag is set, index 0 otherwise; the go array needs at
+		// least two entries.
+		if (SceneManager.I.ru)
+		{
+			spriteRendr.sprite = go[1];
+		}
+		else
+		{
+			spriteRendr.sprite = go[0];
+		}
+		return;
+	}
+
+	public virtual void playClip1()
+	{
+		strtAnimationScripts self = this;
+		// Volume is read at play time so a change in SoundManager applies to the next play without
+		// rebuilding sources.
+		clip1Source.volume = self.getVolume();
+		clip1Source.Play();
+		return;
+	}
+
+	public virtual void playClip2()
+	{
+		strtAnimationScripts self = this;
+		clip2Source.volume = self.getVolume();
+		clip2Source.Play();
+		geGO();
+		return;
+	}
+
+	private float getVolume()
+	{
+		return soundManager.soundVol;
+	}
+
+	private AudioSource newSound( AudioClip sound )
+	{
+		AudioSource tempAudioSource;
+		tempAudioSource = gameObject.AddComponent<AudioSource>();
+		tempAudioSource.clip = sound;
+		tempAudioSource.loop = false;
+		tempAudioSource.Stop();
+		return tempAudioSource;
+	}
+}
