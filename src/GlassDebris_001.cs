@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;
+using Random = UnityEngine.Random;
 
 
 

@@ -108,11 +108,11 @@ public class openIAB_JS : UnityEngine.MonoBehaviour
 	}
 	public virtual System.Collections.IEnumerator updateItems()
 	{
-		camAnim.stopAll();
 		// Once updated is true this refresh does nothing; bought() clears the flag so a purchase
 		// is applied and saved again.
 		if (!updated)
 		{
+			camAnim.stopAll();
 			int itemN = 0;
 			while (itemN < itemsLength)
 			{
