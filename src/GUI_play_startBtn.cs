@@ -24,6 +24,9 @@ public class GUI_play_startBtn : MonoBehaviour
 	{
 		placescript = GetComponent<GUI_play_place> ();
 		@lock = placescript.@lock;
+		num = placescript.num;
+		unlimitedMode = placescript.unlimitedMode;
+		tex = GetComponent<GUITexture>().texture;
 	}
 
 	public void OnMouseDown ()
@@ -45,7 +48,10 @@ public class GUI_play_startBtn : MonoBehaviour
 					// level starts.
 					Statistics.I.setBestScore(placescript.score);
 					Statistics.I.setBestTime((int)placescript.time_);
-				} else SoundManager.I.decline();
+				} else {
+					SoundManager.I.decline();
+					GUI_manager.I.getUnlock(num, unlimitedMode, tex);
+				}
 			}
 		}
 		pressTime = 100;

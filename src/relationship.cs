@@ -51,7 +51,7 @@ public class Relationship : MonoBehaviour
 		// 60 seconds plus any bonus.
 		if (timeLock)
 		{
-			_time = Time.time;
+			_time = 0;
 			timeLockScore = userPrefs.getLevelUnlimitedCondition();
 		}
 		else

@@ -103,7 +103,7 @@ public class JobsTests : GameTest
 		Assert.Contains("texture GUI_title_Play", Do("tap GUI_title_Play", "key escape"));
 		Do("tap GUI_title_Play");
 		Assert.Contains("sound decline", Do(Card(3)));
-		Do("down 1 141 300", "wait 0.3", "up 1");
+		Do("tap GUI_unlock_X", "down 1 141 300", "wait 0.3", "up 1");
 		Assert.Null(GameObject.Find("gui_StartAnim(Clone)"));
 		Do(Card(1));
 		Assert.Equal("Bedroom", SceneManager.I.scene);
@@ -165,9 +165,11 @@ public class JobsTests : GameTest
 		Assert.Contains("sprite Farmer", end);
 		string result = Do("tap 640 360", "wait 2");
 		Assert.Contains("text GUI_3_left: Time:", result);
+		Assert.Contains("text GUI_3_right: 00:01", result);
 		Assert.Contains("text GUI_4_left: Best time:", result);
+		Assert.Contains("text GUI_4_right: 00:01", result);
 		string picker = Do("tap GUI_result_continue");
-		Assert.Contains("text DescText: Best time: | ", picker);
+		Assert.Contains("text DescText: Best time: | 00:01", picker);
 		Assert.Equal(3, picker.Split('\n').Count(l => l.StartsWith("texture Lock")));
 	}
 
@@ -223,6 +225,26 @@ public class JobsTests : GameTest
 	}
 
 	[Fact]
+	public void UnlockPopupTellsWhatIsMissingAndTheStoreKeepsTheLevelLocked()
+	{
+		UserPreferences.I.updateScore(1200);
+		string popup = Do("tap GUI_title_Play", Card(3));
+		Assert.Contains("texture GUI_unlock_icon icon_Attic", popup);
+		Assert.Contains("text GUI_unlock_firstText: You are missing", popup);
+		Assert.Contains("text GUI_unlock_conditionText: 800", popup);
+		Assert.Contains("text GUI_unlock_secondText: to unlock this level.", popup);
+		string back = Do("tap GUI_unlock_buy", "wait 0.2");
+		Assert.Contains("text DescText: Score 2000 | to unlock", back);
+		Assert.False(UserPreferences.I.hasItem("unlock4"));
+		Assert.Contains("texture levelPlace(Clone)", Do(Card(3), "tap GUI_unlock_X"));
+		Pay("unlimited_time_mode");
+		Do("tap GUI_play_back", "tap GUI_title_Options", "key escape", "tap GUI_title_Unlimited");
+		popup = Do(Card(1));
+		Assert.Contains("text GUI_unlock_firstText: Complete previous | level to unlock.", popup);
+		Assert.DoesNotContain("GUI_unlock_conditionText", popup);
+	}
+
+	[Fact]
 	public void ProgressIsKeptApartForEachModeAcrossStarts()
 	{
 		Pay("unlimited_time_mode");
@@ -234,7 +256,7 @@ public class JobsTests : GameTest
 		Assert.DoesNotContain("Best", unlimited);
 		Do(Card(0), "wait 5", "tap GUI_pawL", "wait 1", "tap 640 360", "wait 2");
 		Boot();
-		Assert.Contains("text DescText: Best time: | ", Do("tap GUI_title_Unlimited"));
+		Assert.Contains("text DescText: Best time: | 00:01", Do("tap GUI_title_Unlimited"));
 		Assert.Contains("text DescText: Best: | 1200", Do("key escape", "tap GUI_title_Play"));
 	}
 
