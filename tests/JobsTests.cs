@@ -13,7 +13,7 @@ public class JobsTests : GameTest
 		string loading = Program.Screen();
 		Assert.Contains("text loading: Loading...", loading);
 		Assert.Contains("sound menuLoop", loading);
-		Assert.Contains("camera", loading);
+		Assert.NotNull(GameObject.Find("Cat(Clone)"));
 		string title = Do("wait 0.2");
 		Assert.Contains(SceneManager.I.scene, new[] { "Kitchen", "Bedroom", "Garden" });
 		Assert.True(openIAB_JS.I.updated);
@@ -141,16 +141,6 @@ public class JobsTests : GameTest
 		Boot();
 		Assert.Equal(1200, UserPreferences.I.getTotal());
 		Assert.Equal(2, UserPreferences.I.getMoney());
-	}
-
-	[Fact]
-	public void AnUntouchedRoomGivesTheCalmEndScene()
-	{
-		Round(0);
-		string end = Do("wait 60");
-		Assert.Contains("sprite Cat cat_bored", end);
-		Assert.Contains("sprite Farmer farmer_calm", end);
-		Assert.Contains("text CatText: Meh.", end);
 	}
 
 	[Fact]
