@@ -91,7 +91,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
+		Vector3 angularVelocity;
 		public float mass = 1;
 
 		public void AddForce(Vector3 force, ForceMode mode) => velocity += force / mass;
