@@ -128,8 +128,9 @@ public class DamageItem : MonoBehaviour
 				if (Mathf.Round(oldVelocity * fault) != Mathf.Round(magnitude * fault))
 				{
 					// Health equals the maximum only before the first hit, so affect() runs once
-					// per object.
-					if (health == maxImpactPoints)
+					// per object; objects that cannot break are not counted, as countOfObjects
+					// leaves them out.
+					if (destroyable && health == maxImpactPoints)
 					{
 						userStatictics.affect();
 					}

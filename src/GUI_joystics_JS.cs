@@ -154,7 +154,7 @@ public class GUI_joystics_JS : MonoBehaviour
 				{
 					if (rightPawRect.Contains(touch.position))
 					{
-						StartCoroutine(scaleTex(rPawTex, rightPawRect));
+						StartCoroutine(scaleTex(rPawTex, new Rect(rightPawRect.x + rightPawRect.width, rightPawRect.y, -rightPawRect.width, rightPawRect.height)));
 						targetScript.getRightPaw();
 					}
 					else if (leftPawRect.Contains(touch.position))

@@ -72,7 +72,7 @@ public class GUI_title_JS : MonoBehaviour{
 				gt.texture = rus[3];
 			coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
 			width = (maxButtonHeight+pagging)* coeff;
-			bg = new Rect((scrW - width) *0.5f,
+			bg = new Rect(unlimitedButton ? (scrW - pagging) *0.5f - width : (scrW - width) *0.5f,
 				 0,
 				 width,
 				 maxButtonHeight+pagging);
@@ -84,8 +84,8 @@ public class GUI_title_JS : MonoBehaviour{
 			gt.enabled = false;
 		}
 		
-		// With Unlimited shown, Options drops to the bottom row and Unlimited takes the second
-		// row; otherwise Options takes the second row.
+		// With Unlimited shown, Options drops to the bottom row, right of HighScores when that
+		// shows, and Unlimited takes the second row; otherwise Options takes the second row.
 		if(unlimitedButton){	
 	
 		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>() as GUITexture;
@@ -93,7 +93,7 @@ public class GUI_title_JS : MonoBehaviour{
 			gt.texture = rus[2];
 		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
 		width = (maxButtonHeight+pagging)* coeff;
-		bg = new Rect((scrW - width) *0.5f,
+		bg = new Rect(highscoreBtn ? (scrW + pagging) *0.5f : (scrW - width) *0.5f,
 			 0,
 			 width,
 			 maxButtonHeight+pagging);

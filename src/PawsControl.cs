@@ -36,8 +36,8 @@ public class PawsControl : MonoBehaviour
 		if ( ! paws.animation.isPlaying )
 		{
 			pawsReady = false;
-			paws.animation.Play("SmashLeft", PlayMode.StopAll);
 			paws.gameObject.SetActive(true);
+			paws.animation.Play("SmashLeft", PlayMode.StopAll);
 			// Waits the clip length, then hides the paws and sets pawsReady again.
 			yield return new WaitForSeconds(paws.animation["SmashLeft"].length);
 			StopAll();
@@ -49,8 +49,8 @@ public class PawsControl : MonoBehaviour
 		if ( ! paws.animation.isPlaying )
 		{
 			pawsReady = false;
-			paws.animation.Play("SmashRight", PlayMode.StopAll);
 			paws.gameObject.SetActive(true);
+			paws.animation.Play("SmashRight", PlayMode.StopAll);
 			yield return new WaitForSeconds(paws.animation["SmashRight"].length);
 			StopAll();
 		}
@@ -61,8 +61,8 @@ public class PawsControl : MonoBehaviour
 		if ( ! paws.animation.isPlaying )
 		{
 			pawsReady = false;
-			paws.animation.Play("SmashBoth", PlayMode.StopAll);
 			paws.gameObject.SetActive(true);
+			paws.animation.Play("SmashBoth", PlayMode.StopAll);
 			yield return new WaitForSeconds(paws.animation["SmashBoth"].length);
 			StopAll();
 		}

@@ -31,9 +31,9 @@ public class SlideScript : MonoBehaviour
 				if(touchRect.Contains(t.position))
 					if(t.phase == TouchPhase.Moved) {
 						// Scales the finger movement by the ratio of frame time to touch time to
-						// turn it into a per-frame speed; the NaN check guards a zero touch time.
+						// turn it into a per-frame speed; the NaN and infinity checks guard a zero touch time.
 						delta = (t.deltaPosition * (Time.deltaTime/t.deltaTime)).x;
-						if (!float.IsNaN(delta)) scrollSpeed = delta;
+						if (!float.IsNaN(delta) && !float.IsInfinity(delta)) scrollSpeed = delta;
 					}
 			}
 			
@@ -81,9 +81,9 @@ public class SlideScript : MonoBehaviour
 		float x;
 		float lineWidth = (objectsLength-1) * (w + pagging) + w;
 
-		// A row that fits is centred; a wider one starts one padding from the left and is
-		// scrolled.
-		if (lineWidth <= touchRect.width) x = (touchRect.width - lineWidth) * 0.5f;
+		// A row that fits is centred in the strip; a wider one starts one padding from the left
+		// and is scrolled.
+		if (lineWidth <= touchRect.width) x = touchRect.x + (touchRect.width - lineWidth) * 0.5f;
 		else x = touchRect.x + pagging;
 
 		Rect r = new Rect (x,touchRect.y,w,h);

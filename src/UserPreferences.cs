@@ -308,11 +308,10 @@ public class UserPreferences : MonoBehaviour
 					scoreList.Push((object)value.score.ToString());
 					continue;
 				}
-				// The unlock check uses the previous level; if it runs at index 0 it goes out of
-				// range.
-				Level level = userPrefs.levelObjects[j - 1];
+				// The unlock check uses the previous level; the first level has none and is open.
+				Level level = userPrefs.levelObjects[j > 0 ? j - 1 : j];
 				// In unlimited mode a level opens once the one before has a saved time above zero.
-				if (level.time_ > 0)
+				if (j == 0 || level.time_ > 0)
 				{
 					value.@lock = false;
 					value.score = 0;

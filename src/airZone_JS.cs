@@ -38,10 +38,9 @@ public class airZone_JS : MonoBehaviour
 		userControl = user.GetComponent<UserControl>();
 		
 		sca = transform.localScale;
-		// The bounds are centred at the origin in local space, and Update tests the player in
-		// local coordinates. Scale is applied twice, so the effective zone is scale squared around
-		// the centre.
-		bounds = new Bounds(Vector3.zero, transform.localScale);
+		// The bounds are a unit cube centred at the origin in local space, and Update tests the
+		// player in local coordinates, so the zone is the object's own scaled volume.
+		bounds = new Bounds(Vector3.zero, Vector3.one);
 		GetComponent<Renderer>().enabled = false;
 	}
 	

@@ -23,6 +23,9 @@ public class JobsTests : GameTest
 		Assert.DoesNotContain(camera, Last("wait 1"));
 		Pay("unlimited_time_mode");
 		Assert.Contains("texture GUI_title_Unlimited unlimited", Boot());
+		Rect options = GameObject.Find("GUI_title_Options").GetComponent<GUITexture>().pixelInset;
+		Rect scores = GameObject.Find("GUI_title_HighScores").GetComponent<GUITexture>().pixelInset;
+		Assert.True(options.x >= scores.x + scores.width || scores.x >= options.x + options.width);
 	}
 
 	[Fact]
@@ -124,11 +127,13 @@ public class JobsTests : GameTest
 		Assert.Contains("texture GUI_game_pauseBtn", hud);
 		Assert.Contains("texture GUI_move_base", hud);
 		Assert.Contains("text GUI_game_scoreBG: 200", Do("down 1 1061 225"));
+		Assert.True(GameObject.Find("Paws01_anim").animation.isPlaying);
 		string smashed = Do("up 1", "wait 0.5");
 		Assert.Contains("text GUI_game_scoreBG: 1200", smashed);
 		Assert.Contains("sound Vase_crush", smashed);
 		Assert.Contains(Engine.Scene, g => g.name == "GlassChunk1(Clone)" || g.name == "GlassChunk2(Clone)");
 		Assert.Null(GameObject.Find("Vase"));
+		Assert.Contains("texture GUI_pawR paw x=1260 y=206.4 w=-126 h=126", Last("tap GUI_pawR", "wait 0.3"));
 		string end = Do("wait 60");
 		Assert.Contains("sprite Cat cat_pleased", end);
 		Assert.Contains("sprite Farmer farmer_angry", end);
@@ -141,6 +146,15 @@ public class JobsTests : GameTest
 		Boot();
 		Assert.Equal(1200, UserPreferences.I.getTotal());
 		Assert.Equal(2, UserPreferences.I.getMoney());
+	}
+
+	[Fact]
+	public void AnObjectThatCannotBreakIsNotCountedAsSmashed()
+	{
+		Round(0);
+		GameObject.Find("Vase").GetComponent<DamageItem>().destroyable = false;
+		Do("tap GUI_pawL", "wait 0.5", "tap GUI_pawL", "wait 60", "tap 640 360");
+		Assert.Contains("1/3", Do("wait 2"));
 	}
 
 	[Fact]
@@ -254,7 +268,10 @@ public class JobsTests : GameTest
 	public void AirZoneLowersGravityWhileTheCatIsInside()
 	{
 		Round(0);
+		// The cat walks one unit a second toward the zone, which spans z 2 to 4.
 		Do("down 1 146 272", "wait 1.5");
+		Assert.Equal(4.5f, UserControl.I.grav, 3);
+		Do("wait 1");
 		Assert.Equal(0.9f, UserControl.I.grav, 3);
 		Do("up 1", "down 1 146 20", "wait 2");
 		Assert.Equal(4.5f, UserControl.I.grav, 3);

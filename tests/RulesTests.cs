@@ -60,6 +60,10 @@ public class RulesTests : GameTest
 		Prefs.updateLevelsInfo();
 		Assert.False(Prefs.levels[1].@lock);
 		Assert.True(Prefs.levels[2].@lock);
+		// The first level has no level before it to wait for.
+		Prefs.levels[0].unlimitedCondition = 0;
+		Prefs.updateLevelsInfo();
+		Assert.False(Prefs.levels[0].@lock);
 	}
 
 	[Fact]

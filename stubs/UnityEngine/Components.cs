@@ -163,6 +163,8 @@ namespace UnityEngine
 
 		public bool Play(string name, PlayMode mode)
 		{
+			// As in Unity, an inactive object's animation does not start.
+			if (!gameObject.activeInHierarchy) return false;
 			playing = name;
 			started = Time.time;
 			return true;
