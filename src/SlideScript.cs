@@ -31,7 +31,8 @@ public class SlideScript : MonoBehaviour
 				if(touchRect.Contains(t.position))
 					if(t.phase == TouchPhase.Moved) {
 						// Scales the finger movement by the ratio of frame time to touch time to
-						// turn it into a per-frame speed; the NaN and infinity checks guard a zero touch time.
+						// turn it into a per-frame speed; the NaN and infinity checks guard a zero
+						// touch time.
 						delta = (t.deltaPosition * (Time.deltaTime/t.deltaTime)).x;
 						if (!float.IsNaN(delta) && !float.IsInfinity(delta)) scrollSpeed = delta;
 					}
