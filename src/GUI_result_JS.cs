@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class GUI_result_JS : MonoBehaviour
@@ -19,7 +18,7 @@ public class GUI_result_JS : MonoBehaviour
     {
         values = Statistics.I.getResult();
         // Shown as hit over total, e.g. "7/20".
-        objectsAffected.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(values.affectedObjects.ToString(), "/"), values.countOfObjects.ToString());
+        objectsAffected.text = values.affectedObjects.ToString() + "/" + values.countOfObjects.ToString();
         objectsDestroyed.text = values.destroysedObjects.ToString();
         bool localeVariable = SceneManager.I.ru;
         // Unlimited mode shows elapsed time against the best time instead of score, tinted light
@@ -48,7 +47,7 @@ public class GUI_result_JS : MonoBehaviour
         int i = val / 60;
         int k = val % 60;
 
-        return RuntimeServices.op_Addition(RuntimeServices.op_Addition(i.ToString("#00"), ":"), k.ToString("00"));
+        return i.ToString("#00") + ":" + k.ToString("00");
 
     }
     public void Update()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -79,7 +78,7 @@ public class GUI_shop_item : MonoBehaviour
         int temp_0 = 0;
         string[] temp_1 = lines;
         int temp_2;
-        for (temp_2 = ((System.Array)temp_1).Length; temp_0 < temp_2; temp_0++) descText.text = RuntimeServices.op_Addition(descText.text, RuntimeServices.op_Addition(temp_1[temp_0], "\n"));
+        for (temp_2 = ((System.Array)temp_1).Length; temp_0 < temp_2; temp_0++) descText.text += temp_1[temp_0] + "\n";
         update_();
         // Set last so buy taps are ignored until all child references exist.
         ready_ = true;

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -103,7 +102,7 @@ public class WinAnim_script : MonoBehaviour
         farmerSpeech.text = string.Empty;
         string[] tmp4 = strMes;
 
-        foreach (var o in tmp4) farmerSpeech.text = RuntimeServices.op_Addition(farmerSpeech.text, RuntimeServices.op_Addition("\n", o));
+        foreach (var o in tmp4) farmerSpeech.text += "\n" + o;
 
         Message messageCatGroup = catMessages[(int) Mathf.Round(mult*(catMessages.Length - 1))];
         string[] messageCatArray = messageCatGroup.message;
