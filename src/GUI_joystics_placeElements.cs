@@ -29,7 +29,7 @@ public class GUI_joystics_placeElements : MonoBehaviour
 		float height;
 		Rect pixInset;
 		item = transform.Find("GUI_move_base").gameObject.GetComponent<GUITexture>();
-		koef = UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.width) / UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.height);
+		koef = (float)item.texture.width / (float)item.texture.height;
 		width = baseElementSize * koef;
 		// Height equals baseElementSize again, since width was made from it by the same ratio.
 		height = width / koef;
@@ -38,14 +38,14 @@ public class GUI_joystics_placeElements : MonoBehaviour
 		joyControl.baseRect = pixInset;
 		Rect baseInset = pixInset;
 		item = transform.Find("GUI_move_dot").gameObject.GetComponent<GUITexture>();
-		koef = UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.width) / UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.height);
+		koef = (float)item.texture.width / (float)item.texture.height;
 		width = baseElementSize * 0.3f * koef;
 		height = width / koef;
 		pixInset = new Rect(pagging + (baseInset.width - width) * 0.5f, pagging + (baseInset.height - height) * 0.5f, width, height);
 		item.pixelInset = pixInset;
 		joyControl.dot = item;
 		item = transform.Find("GUI_jump").gameObject.GetComponent<GUITexture>();
-		koef = UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.width) / UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.height);
+		koef = (float)item.texture.width / (float)item.texture.height;
 		width = baseElementSize * 0.7f * koef;
 		height = width / koef;
 		pixInset = new Rect(screenWidth - pagging - width, pagging, width, height);
@@ -54,7 +54,7 @@ public class GUI_joystics_placeElements : MonoBehaviour
 		Rect jumpIns = pixInset;
 		joyControl.jumpRect = pixInset;
 		item = transform.Find("GUI_pawR").gameObject.GetComponent<GUITexture>();
-		koef = UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.width) / UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.height);
+		koef = (float)item.texture.width / (float)item.texture.height;
 		width = baseElementSize * 0.5f * koef;
 		height = width / koef;
 		// Negative width mirrors the right paw texture horizontally; the hit rect below is rebuilt
@@ -65,7 +65,7 @@ public class GUI_joystics_placeElements : MonoBehaviour
 		Rect pawRIns = pixInset;
 		joyControl.rightPawRect = new Rect(screenWidth - pagging - width, pagging + jumpIns.height + pagging * 0.5f, width, height);
 		item = transform.Find("GUI_pawL").gameObject.GetComponent<GUITexture>();
-		koef = UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.width) / UnityScript.Lang.UnityBuiltins.parseFloat(item.texture.height);
+		koef = (float)item.texture.width / (float)item.texture.height;
 		width = baseElementSize * 0.5f * koef;
 		height = width / koef;
 		pixInset = new Rect(screenWidth + pawRIns.width - pagging * 1.5f - width, pagging * 1.5f + jumpIns.height * 0.75f, width, height);

@@ -345,7 +345,7 @@ public class GUI_manager : MonoBehaviour
     {
         float screenHeight = Screen.height;
         // Half the screen height split across three buttons, e.g. 960 px gives 160.
-        maxButtonHeight = UnityScript.Lang.UnityBuiltins.parseFloat(screenHeight*.5f/3f);
+        maxButtonHeight = screenHeight*.5f/3f;
     }
 
     public virtual void Main()

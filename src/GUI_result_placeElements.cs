@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class GUI_result_placeElements : MonoBehaviour
@@ -44,7 +43,7 @@ public class GUI_result_placeElements : MonoBehaviour
         // rus[0] replaces the replay texture in Russian; the aspect ratio is read after the swap
         // so width follows the shown image.
         if (ru) guitex.texture = rus[0];
-        ratio = UnityBuiltins.parseFloat(guitex.texture.width) / UnityBuiltins.parseFloat(guitex.texture.height);
+        ratio = (float)guitex.texture.width / (float)guitex.texture.height;
         bmpHeight = maxButtonHeight;
         // Buttons share one height and keep their texture's aspect, e.g. a 256x64 texture at 80 px
         // height is 320 px wide.
@@ -54,7 +53,7 @@ public class GUI_result_placeElements : MonoBehaviour
         replay = guitex;
         guitex = transform.Find("GUI_result_continue").gameObject.GetComponent<GUITexture>();
         if (ru) guitex.texture = rus[1];
-        ratio = UnityBuiltins.parseFloat(guitex.texture.width) / UnityBuiltins.parseFloat(guitex.texture.height);
+        ratio = (float)guitex.texture.width / (float)guitex.texture.height;
         bmpHeight = maxButtonHeight;
         bmpWidth = bmpHeight * ratio;
         pixelRect = new Rect(0, 0, bmpWidth, bmpHeight);

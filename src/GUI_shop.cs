@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class GUI_shop : MonoBehaviour
@@ -45,7 +44,7 @@ public class GUI_shop : MonoBehaviour
         ru = SceneManager.I.ru;
         back = transform.Find("GUI_shop_back").gameObject.GetComponent<GUITexture>();
         if (ru) back.texture = rus[0];
-        ratio = UnityBuiltins.parseFloat(back.texture.width) / UnityBuiltins.parseFloat(back.texture.height);
+        ratio = (float)back.texture.width / (float)back.texture.height;
         // The back button is pagging taller than other buttons, keeps its texture aspect and sits
         // centred at the screen bottom.
         bmpWidth = (maxButtonHeight + pagging) * ratio;

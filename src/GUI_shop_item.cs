@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class GUI_shop_item : MonoBehaviour
@@ -62,12 +61,12 @@ public class GUI_shop_item : MonoBehaviour
         costText.pixelOffset = tempPosition;
         boughtObj = transform.Find("bought").gameObject;
         boughtTexture = boughtObj.gameObject.GetComponent<GUITexture>();
-        float ratio = UnityBuiltins.parseFloat(boughtTexture.texture.width) / UnityBuiltins.parseFloat(boughtTexture.texture.height);
+        float ratio = (float)boughtTexture.texture.width / (float)boughtTexture.texture.height;
         // The bought mark is half the item width, keeps its aspect, is centred horizontally and
         // hangs a quarter of its height below the item.
-        float boughtWidth = UnityBuiltins.parseFloat(itemTexture.pixelInset.width) * 0.5f;
+        float boughtWidth = itemTexture.pixelInset.width * 0.5f;
         float boughtHeight = boughtWidth / ratio;
-        float boughtX = itemTexture.pixelInset.x + (UnityBuiltins.parseFloat(itemTexture.pixelInset.width) * 0.5f) - (boughtWidth * 0.5f);
+        float boughtX = itemTexture.pixelInset.x + (itemTexture.pixelInset.width * 0.5f) - (boughtWidth * 0.5f);
         float boughtY = itemTexture.pixelInset.y - (boughtHeight * 0.25f);
         Rect boughtRect = new Rect(boughtX, boughtY, boughtWidth, boughtHeight);
         boughtTexture.pixelInset = boughtRect;

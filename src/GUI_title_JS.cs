@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 
 
@@ -55,7 +54,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt = transform.Find("GUI_title_title").gameObject.GetComponent<GUITexture>() as GUITexture;
 		if (inRus)
 			gt.texture = rus[0];
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		// The title fills the upper half minus two paddings. On a 1080 high screen with padding
 		// 10, height is 520 and it starts at y 550.
 		float vert = scrH * 0.5f - pagging*2;
@@ -70,7 +69,7 @@ public class GUI_title_JS : MonoBehaviour{
 			gt = transform.Find("GUI_title_HighScores").gameObject.GetComponent<GUITexture>() as GUITexture;
 			if (inRus)
 				gt.texture = rus[3];
-			coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+			coeff = (float)gt.texture.width / (float)gt.texture.height;
 			width = (maxButtonHeight+pagging)* coeff;
 			bg = new Rect(unlimitedButton ? (scrW - pagging) *0.5f - width : (scrW - width) *0.5f,
 				 0,
@@ -91,7 +90,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>() as GUITexture;
 		if (inRus)
 			gt.texture = rus[2];
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = (maxButtonHeight+pagging)* coeff;
 		bg = new Rect(highscoreBtn ? (scrW + pagging) *0.5f : (scrW - width) *0.5f,
 			 0,
@@ -103,7 +102,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt = transform.Find("GUI_title_Unlimited").gameObject.GetComponent<GUITexture>() as GUITexture;
 		if (inRus)
 			gt.texture = rus[4];
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = (maxButtonHeight+pagging)* coeff;
 		bg = new Rect((scrW - width) *0.5f,
 			 maxButtonHeight-pagging,
@@ -119,7 +118,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>() as GUITexture;
 		if (inRus)
 			gt.texture = rus[2];
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = (maxButtonHeight+pagging)* coeff;
 		bg = new Rect((scrW - width) *0.5f,
 			 maxButtonHeight-pagging,
@@ -132,7 +131,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt = transform.Find("GUI_title_Play").gameObject.GetComponent<GUITexture>() as GUITexture;
 		if (inRus)
 			gt.texture = rus[1];
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		// Play is two paddings taller than the other buttons and sits above the second row.
 		width = (maxButtonHeight+pagging*2)* coeff;
 		bg = new Rect((scrW - width) *0.5f,

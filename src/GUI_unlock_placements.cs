@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 
 
@@ -51,7 +50,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		// The icon gets the height left after three button heights and one padding, and is placed
 		// two paddings below the top.
 		height = scrH-(maxButtonHeight*3)-pagging;
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height * coeff;
 		Rect iconRect = new Rect((scrW - width) *0.5f,
 			 (scrH)-pagging*2-height,
@@ -64,7 +63,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		if (inRus)
 			gt.texture = rus;
 		height = maxButtonHeight;
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height * coeff;
 		Rect buyRect = new Rect((scrW - width) *0.5f,
 			 (maxButtonHeight*0.5f),
@@ -90,7 +89,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		gt = transform.Find("GUI_unlock_X").gameObject.GetComponent<GUITexture>() as GUITexture;
 		height = maxButtonHeight;
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height *coeff;
 		// The close button hangs 20 percent of its width past the popup's right edge and is flush
 		// with its top.
@@ -138,7 +137,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		gt = transform.Find("GUI_unlock_coin").gameObject.GetComponent<GUITexture>() as GUITexture;
 		height = colWidth;
-		coeff = UnityBuiltins.parseFloat(gt.texture.width) / UnityBuiltins.parseFloat(gt.texture.height);
+		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height * coeff;
 		// The coin icon is placed one button height in from the popup's right edge, with its top
 		// aligned to the count text.

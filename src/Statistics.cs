@@ -75,7 +75,7 @@ public class Statistics : MonoBehaviour
 		MonoBehaviour.print(("TOTAL " + totalScore));
 		MonoBehaviour.print(("SCORE " + score));
 		// With totalScore at 0 this float division gives infinity or NaN, not an exception.
-		float summary = UnityScript.Lang.UnityBuiltins.parseFloat(score) / UnityScript.Lang.UnityBuiltins.parseFloat(totalScore);
+		float summary = (float)score / (float)totalScore;
 		summary *= 100f;
 		return summary;
 	}

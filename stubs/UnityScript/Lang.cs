@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime's UnityScript.Lang: the growable Array and the parse builtins.
+// Stand-in for the UnityScript runtime's UnityScript.Lang: the growable Array and parseInt.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,7 +34,6 @@ namespace UnityScript.Lang
 
 	public static class UnityBuiltins
 	{
-		public static float parseFloat(float value) => value;
 		public static int parseInt(string value) => int.Parse(value, CultureInfo.InvariantCulture);
 	}
 }
