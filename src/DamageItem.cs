@@ -88,7 +88,7 @@ public class DamageItem : MonoBehaviour
 			userStatictics.countOfObjects = userStatictics.countOfObjects + 1;
 			// Registers the most this object can earn, 10 + 500 = 510 by default, even though
 			// impact scoring can add more than maxImpactPoints.
-			int maxPoints = (int)(maxImpactPoints + (float)crushPoints);
+			int maxPoints = (int)(maxImpactPoints + crushPoints);
 			userStatictics.addTotal(maxPoints);
 		}
 		userBounds = userRelationship.bounds;
@@ -145,8 +145,8 @@ public class DamageItem : MonoBehaviour
 								// In unlimited mode each hit is scaled by
 								// unlimitedMultiplierPoints: 100 * 0.5 = 50 taken from health and
 								// added to score.
-								health -= (float)impactPoints * unlimitedMultiplierPoints;
-								userStatictics.addScore((int)((float)impactPoints * unlimitedMultiplierPoints));
+								health -= impactPoints * unlimitedMultiplierPoints;
+								userStatictics.addScore((int)(impactPoints * unlimitedMultiplierPoints));
 							}
 							else
 							{

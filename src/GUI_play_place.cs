@@ -68,12 +68,12 @@ public class GUI_play_place : MonoBehaviour
 			lockObj.SetActive(true);
 			lockTexture = lockObj.gameObject.GetComponent<GUITexture>();
 
-			float ar = (float)(lockTexture.texture.width) / (float)(lockTexture.texture.height);
+			float ar = (float)lockTexture.texture.width / (float)lockTexture.texture.height;
 
-			float ws = (float)(itemTexture.pixelInset.width) * 0.5f;
+			float ws = itemTexture.pixelInset.width * 0.5f;
 			float hs = ws / ar;
-			float x_ = itemTexture.pixelInset.x + (float)(itemTexture.pixelInset.width) * 0.5f - ws*0.5f;
-			float y_ = itemTexture.pixelInset.y + (float)(itemTexture.pixelInset.height) * 0.5f - hs*0.5f;
+			float x_ = itemTexture.pixelInset.x + itemTexture.pixelInset.width * 0.5f - ws*0.5f;
+			float y_ = itemTexture.pixelInset.y + itemTexture.pixelInset.height * 0.5f - hs*0.5f;
 
 			Rect insetLock = new Rect (x_, y_, ws, hs);
 

@@ -31,7 +31,7 @@ public class GUI_quit_JS : MonoBehaviour
         bmpWidth = displayWidth * 0.5f;
         // Box is half the screen wide and one button high, centred horizontally and lifted by
         // pagging above vertical centre.
-        pixelRect = new Rect((float)(((displayWidth - bmpWidth)) * 0.5f), (float)(((((displayHeight - bmpHeight)) * 0.5f) + pagging)), bmpWidth, bmpHeight);
+        pixelRect = new Rect((displayWidth - bmpWidth) * 0.5f, (displayHeight - bmpHeight) * 0.5f + pagging, bmpWidth, bmpHeight);
         // 32-pixel borders keep the frame corners unstretched when the box is scaled.
         bgTexture.border = new RectOffset(32, 32, 32, 32);
         bgTexture.pixelInset = pixelRect;

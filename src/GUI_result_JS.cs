@@ -26,9 +26,9 @@ public class GUI_result_JS : MonoBehaviour
         if (SceneManager.I.unlimitedMode) {
             if (localeVariable) totalTitle.text = "Время:";
             else totalTitle.text = "Time:";
-            totalTitle.color = new Color(0.2f, 0.8f, (float)1, (float)1);
+            totalTitle.color = new Color(0.2f, 0.8f, 1f, 1f);
             total.text = parseTime(values.time_);
-            total.color = new Color(0.2f, 0.8f, (float)1, (float)1);
+            total.color = new Color(0.2f, 0.8f, 1f, 1f);
             if (localeVariable) bestResultTitle.text = "Лучшее время:";
             else bestResultTitle.text = "Best time:";
             bestResult.text = parseTime(values.bestTime);

@@ -64,7 +64,7 @@ public class GUI_result_placeElements : MonoBehaviour
         // horizontally with its top half a button below the screen top.
         bmpHeight = (displayHeight / 5) * 4;
         bmpWidth = (displayWidth / 5) * 3;
-        pixelRect = new Rect((float)(((displayWidth - bmpWidth)) * 0.5f), (float)(displayHeight - (maxButtonHeight * 0.5f) - bmpHeight), bmpWidth, bmpHeight);
+        pixelRect = new Rect((displayWidth - bmpWidth) * 0.5f, displayHeight - (maxButtonHeight * 0.5f) - bmpHeight, bmpWidth, bmpHeight);
         guitex.border = new RectOffset(32, 32, 32, 32);
         guitex.pixelInset = pixelRect;
         bg = guitex;

@@ -48,9 +48,9 @@ public class GUI_shop : MonoBehaviour
         // The back button is pagging taller than other buttons, keeps its texture aspect and sits
         // centred at the screen bottom.
         bmpWidth = (maxButtonHeight + pagging) * ratio;
-        pixelRect = new Rect((float)(((displayWidth - bmpWidth)) * 0.5f), 0, bmpWidth, maxButtonHeight + pagging);
+        pixelRect = new Rect((displayWidth - bmpWidth) * 0.5f, 0, bmpWidth, maxButtonHeight + pagging);
         back.pixelInset = pixelRect;
-        objects_ = new GameObject[((System.Array)shopItems).Length];
+        objects_ = new GameObject[shopItems.Length];
         i = 0;
         int temp_3 = 0;
         ShopItem[] temp_4 = shopItems;

@@ -51,7 +51,7 @@ public class GUI_title_JS : MonoBehaviour{
 		// needs at least five entries when Russian is on.
 		bool inRus = SceneManager.I.ru;
 		
-		gt = transform.Find("GUI_title_title").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_title").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus[0];
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
@@ -66,7 +66,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt.pixelInset = bg;
 		
 		if(highscoreBtn){
-			gt = transform.Find("GUI_title_HighScores").gameObject.GetComponent<GUITexture>() as GUITexture;
+			gt = transform.Find("GUI_title_HighScores").gameObject.GetComponent<GUITexture>();
 			if (inRus)
 				gt.texture = rus[3];
 			coeff = (float)gt.texture.width / (float)gt.texture.height;
@@ -79,7 +79,7 @@ public class GUI_title_JS : MonoBehaviour{
 		}else{
 			// Hidden rather than removed, and HiScorBtn checks enabled, so the disabled button
 			// ignores taps.
-			gt = transform.Find("GUI_title_HighScores").gameObject.GetComponent<GUITexture>() as GUITexture;
+			gt = transform.Find("GUI_title_HighScores").gameObject.GetComponent<GUITexture>();
 			gt.enabled = false;
 		}
 		
@@ -87,7 +87,7 @@ public class GUI_title_JS : MonoBehaviour{
 		// shows, and Unlimited takes the second row; otherwise Options takes the second row.
 		if(unlimitedButton){	
 	
-		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus[2];
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
@@ -99,7 +99,7 @@ public class GUI_title_JS : MonoBehaviour{
 		gt.pixelInset = bg;
 		
 		
-		gt = transform.Find("GUI_title_Unlimited").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_Unlimited").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus[4];
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
@@ -112,10 +112,10 @@ public class GUI_title_JS : MonoBehaviour{
 		
 		}else{
 		
-		gt = transform.Find("GUI_title_Unlimited").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_Unlimited").gameObject.GetComponent<GUITexture>();
 		gt.enabled = false;
 		
-		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_Options").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus[2];
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
@@ -128,7 +128,7 @@ public class GUI_title_JS : MonoBehaviour{
 		
 		}
 		
-		gt = transform.Find("GUI_title_Play").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_title_Play").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus[1];
 		coeff = (float)gt.texture.width / (float)gt.texture.height;

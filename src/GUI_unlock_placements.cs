@@ -43,7 +43,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		float scrH = Screen.height;
 		
 		
-		gt = transform.Find("GUI_unlock_icon").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_unlock_icon").gameObject.GetComponent<GUITexture>();
 		
 		gt.texture = texx;
 		
@@ -59,7 +59,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		gt.pixelInset = iconRect;
 		
 		
-		gt = transform.Find("GUI_unlock_buy").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_unlock_buy").gameObject.GetComponent<GUITexture>();
 		if (inRus)
 			gt.texture = rus;
 		height = maxButtonHeight;
@@ -73,7 +73,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		
 		
-		gt = transform.Find("GUI_unlock_bg").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_unlock_bg").gameObject.GetComponent<GUITexture>();
 		// The 32 pixel borders keep the background's corners unstretched when it is resized.
 		gt.border = new RectOffset(32, 32, 32, 32);
 		// The background is exactly as wide as the buy button, so the Russian buy texture's aspect
@@ -87,7 +87,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		gt.pixelInset = poppuRect;
 		
 		
-		gt = transform.Find("GUI_unlock_X").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_unlock_X").gameObject.GetComponent<GUITexture>();
 		height = maxButtonHeight;
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height *coeff;
@@ -111,7 +111,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		float colTop = iconRect.y;
 		GUIText gui_text = null;
 		
-		gui_text = transform.Find("GUI_unlock_firstText").gameObject.GetComponent<GUIText>() as GUIText;
+		gui_text = transform.Find("GUI_unlock_firstText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = fontSize;
 		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
 		// The offset is set in two steps because each step copies the other axis from the current
@@ -124,7 +124,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		else 
 			gui_text.text = "You are missing";
 		
-		gui_text = transform.Find("GUI_unlock_conditionText").gameObject.GetComponent<GUIText>() as GUIText;
+		gui_text = transform.Find("GUI_unlock_conditionText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = (int)(fontSize*1.2f);
 		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
 		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-colWidth);
@@ -135,7 +135,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		int text = user.levels[num].condition-user.getTotal();
 		gui_text.text = text.ToString();
 		
-		gt = transform.Find("GUI_unlock_coin").gameObject.GetComponent<GUITexture>() as GUITexture;
+		gt = transform.Find("GUI_unlock_coin").gameObject.GetComponent<GUITexture>();
 		height = colWidth;
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height * coeff;
@@ -148,7 +148,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		gt.pixelInset = r;
 		
 		
-		gui_text = transform.Find("GUI_unlock_secondText").gameObject.GetComponent<GUIText>() as GUIText;
+		gui_text = transform.Find("GUI_unlock_secondText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = fontSize;
 		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
 		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-(colWidth*2));

@@ -58,7 +58,7 @@ public class GlassDebris_001 : MonoBehaviour
 			// Picks a random chunk prefab index from 0 to variations minus 1. With rounding, the
 			// first and last prefabs come up half as often as the others.
 			int ind = (int)Mathf.Round(Random.Range(0, (float)(variations-1)));
-			var chunk = chunks[ind] as GameObject;
+			var chunk = chunks[ind];
 			// Spawns pieces 0.1 above the object with up to 0.1 of jitter, so they do not all
 			// start at the same point.
 			var piece = Instantiate(chunk, baseObject.transform.position + new Vector3(0, 0.1f, 0) + Random.onUnitSphere*0.1f, Quaternion.identity) as GameObject;

@@ -14,7 +14,7 @@ public class PlayBtn : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		coreObject = GameObject.Find("CoreObject") as GameObject;
+		coreObject = GameObject.Find("CoreObject");
 	}
 	
 	public virtual void OnMouseDown()

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 [System.Serializable]
-public class Result : object
+public class Result
 {
 	/// <summary>
 	/// Snapshot of one round passed to the result screen.

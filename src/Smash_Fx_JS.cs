@@ -17,7 +17,7 @@ public class Smash_Fx_JS : MonoBehaviour
 	public virtual void Start()
 	{
 	if(SceneManager.I.ru) {
-		SpriteRenderer sp = transform.Find("Smash_Smash").gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+		SpriteRenderer sp = transform.Find("Smash_Smash").gameObject.GetComponent<SpriteRenderer>();
 		sp.sprite = rus;
 		}
 		

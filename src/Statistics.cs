@@ -72,8 +72,8 @@ public class Statistics : MonoBehaviour
 
 	public virtual float getPercents()
 	{
-		MonoBehaviour.print(("TOTAL " + totalScore));
-		MonoBehaviour.print(("SCORE " + score));
+		print("TOTAL " + totalScore);
+		print("SCORE " + score);
 		// With totalScore at 0 this float division gives infinity or NaN, not an exception.
 		float summary = (float)score / (float)totalScore;
 		summary *= 100f;
@@ -113,7 +113,7 @@ public class Statistics : MonoBehaviour
 	public virtual Result getResult()
 	{
 		bestScore = ((bestScore < score))? score : bestScore;
-		int cur_time = ((int)Relationship.I._time);
+		int cur_time = (int)Relationship.I._time;
 		if ((bestTime != 0))
 		{
 			// Lower time counts as better here; 0 is taken as no record yet.

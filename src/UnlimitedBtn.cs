@@ -14,7 +14,7 @@ public class UnlimitedBtn : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		coreObject = GameObject.Find("CoreObject") as GameObject;
+		coreObject = GameObject.Find("CoreObject");
 	}
 	
 	public virtual void OnMouseDown()

@@ -89,14 +89,14 @@ public class UserPreferences : MonoBehaviour
 			PlayerPrefs.SetString(userPrefs._name, userPrefs._name);
 			// Values are written joined by commas and read back with Split(','), so entries must
 			// not contain commas.
-			PlayerPrefs.SetString(user + "items", new global::UnityScript.Lang.Array((global::System.Collections.IEnumerable)userPrefs.userItems).ToString());
-			PlayerPrefs.SetString(user + "levels", new global::UnityScript.Lang.Array((global::System.Collections.IEnumerable)userPrefs.levels).ToString());
-			PlayerPrefs.SetString(user + "time_", new global::UnityScript.Lang.Array((global::System.Collections.IEnumerable)userPrefs.time_).ToString());
+			PlayerPrefs.SetString(user + "items", new UnityScript.Lang.Array(userPrefs.userItems).ToString());
+			PlayerPrefs.SetString(user + "levels", new UnityScript.Lang.Array(userPrefs.levels).ToString());
+			PlayerPrefs.SetString(user + "time_", new UnityScript.Lang.Array(userPrefs.time_).ToString());
 			PlayerPrefs.SetInt(user + "money", userPrefs.money);
 			PlayerPrefs.SetString("cScheme", contrScheme);
 			PlayerPrefs.SetInt("rated", userPrefs.rated);
 			PlayerPrefs.SetInt("stars", userPrefs.stars);
-			PlayerPrefs.SetString("photos", new global::UnityScript.Lang.Array((global::System.Collections.IEnumerable)userPrefs.photos).ToString());
+			PlayerPrefs.SetString("photos", new UnityScript.Lang.Array(userPrefs.photos).ToString());
 			PlayerPrefs.Save();
 		}
 	}
@@ -285,8 +285,8 @@ public class UserPreferences : MonoBehaviour
 			// This is the inspector array itself, so the changes below also change levels.
 			userPrefs.levelObjects = levels;
 		}
-		global::UnityScript.Lang.Array scoreList = new global::UnityScript.Lang.Array();
-		global::UnityScript.Lang.Array timeList = new global::UnityScript.Lang.Array();
+		UnityScript.Lang.Array scoreList = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array timeList = new UnityScript.Lang.Array();
 		int j = 0;
 		int length = userPrefs.levelObjects.Length;
 		for (; j < length; j++)
@@ -304,8 +304,8 @@ public class UserPreferences : MonoBehaviour
 				{
 					value.time_ = UnityBuiltins.parseInt(userPrefs.time_[j]);
 					value.@lock = false;
-					timeList.Push((object)value.time_.ToString());
-					scoreList.Push((object)value.score.ToString());
+					timeList.Push(value.time_.ToString());
+					scoreList.Push(value.score.ToString());
 					continue;
 				}
 				// The unlock check uses the previous level; the first level has none and is open.
@@ -316,8 +316,8 @@ public class UserPreferences : MonoBehaviour
 					value.@lock = false;
 					value.score = 0;
 					value.time_ = 0;
-					timeList.Push((object)value.time_.ToString());
-					scoreList.Push((object)value.score.ToString());
+					timeList.Push(value.time_.ToString());
+					scoreList.Push(value.score.ToString());
 				}
 				else
 				{
@@ -330,16 +330,16 @@ public class UserPreferences : MonoBehaviour
 				{
 					value.score = UnityBuiltins.parseInt(userPrefs.levels[j]);
 					value.@lock = false;
-					scoreList.Push((object)value.score.ToString());
-					timeList.Push((object)value.time_.ToString());
+					scoreList.Push(value.score.ToString());
+					timeList.Push(value.time_.ToString());
 				}
 				else if (totalScore >= value.condition)
 				{
 					value.@lock = false;
 					value.score = 0;
 					value.time_ = 0;
-					scoreList.Push((object)value.score.ToString());
-					timeList.Push((object)value.time_.ToString());
+					scoreList.Push(value.score.ToString());
+					timeList.Push(value.time_.ToString());
 				}
 				else
 				{

@@ -58,7 +58,7 @@ public class bookDebris_001 : MonoBehaviour
 			// Picks a random chunk prefab index from 0 to variations minus 1. With rounding, the
 			// ends are half as likely as the middle.
 			int ind = (int)Mathf.Round(Random.Range(0, (float)(variations-1)));
-			chunk = chunks[ind] as GameObject;
+			chunk = chunks[ind];
 			piece = Instantiate(chunk, randomPosition, randomRotation) as GameObject;
 
 			p++;
