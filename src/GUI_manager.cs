@@ -64,10 +64,9 @@ public class GUI_manager : MonoBehaviour
 
     public virtual void Start()
     {
-        GUI_manager _ = this;
         cam = Camera.main;
 
-        _.calculateButtonHeight();
+        calculateButtonHeight();
         soundManager = SoundManager.I;
         guiMusicBtn = (GameObject) Instantiate(gui_MusicBtn, Vector3.zero, Quaternion.identity);
         // The music button is created once and kept across scene loads; removeOther never destroys
@@ -196,8 +195,7 @@ public class GUI_manager : MonoBehaviour
         if (guiOptions) guiOptions.SetActive(false);
         if (guiPause) guiPause.SetActive(false);
         string[] mess = null;
-        string temp1 = guiMode;
-        switch (temp1)
+        switch (guiMode)
         {
             case "pause":
                 if (!SceneManager.I.ru) mess = new[] {"You sure?", "All progress will be lost!"};
@@ -227,8 +225,7 @@ public class GUI_manager : MonoBehaviour
     public virtual void getAccept()
     {
         guiConfirmation.SetActive(false);
-        string temp2 = guiMode;
-        switch (temp2)
+        switch (guiMode)
         {
             // Confirming from pause goes back to the play screen, dropping the current round.
             case "pause":
@@ -248,8 +245,7 @@ public class GUI_manager : MonoBehaviour
     public virtual void getCancelation()
     {
         guiConfirmation.SetActive(false);
-        string temp3 = guiMode;
-        switch (temp3)
+        switch (guiMode)
         {
             case "pause":
                 getPause();

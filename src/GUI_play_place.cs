@@ -36,7 +36,7 @@ public class GUI_play_place : MonoBehaviour
 	public void init ()
 	{
 		//Level data icons
-		itemTexture = itemTexture = gameObject.GetComponent<GUITexture>();
+		itemTexture = gameObject.GetComponent<GUITexture>();
 		Rect r = itemTexture.pixelInset;
 
 		float w = r.width;

@@ -35,9 +35,8 @@ public class GUI_quit_JS : MonoBehaviour
         // 32-pixel borders keep the frame corners unstretched when the box is scaled.
         bgTexture.border = new RectOffset(32, 32, 32, 32);
         bgTexture.pixelInset = pixelRect;
-        Rect tempInset = pixelRect;
         float X = displayWidth * 0.5f;
-        float Y = tempInset.y + ((tempInset.height * 0.5f));
+        float Y = pixelRect.y + pixelRect.height * 0.5f;
         GUIText tex = null;
         // Font is half the button height, e.g. 80 px buttons give size 40.
         int fontsize = (int)Mathf.Floor(maxButtonHeight * 0.5f);

@@ -85,11 +85,10 @@ public class GUI_result_placeElements : MonoBehaviour
         @continue.pixelInset = rectTemp;
         X = displayWidth * 0.5f;
         Y = displayHeight - maxButtonHeight;
-        tex = null;
         // Font is 9% of the background height left above the buttons; rows are spaced in multiples
         // of it downward from one button below the top.
         fontsize = ((pixelRect.height - maxButtonHeight) * 0.09f);
-        tmpFont = (int)Mathf.Floor(fontsize * 1);
+        tmpFont = (int)Mathf.Floor(fontsize);
         Vector2 tempPosition;
         tex = transform.Find("GUI_1_left").gameObject.GetComponent<GUIText>();
         tempPosition = tex.pixelOffset;

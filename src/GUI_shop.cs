@@ -17,7 +17,7 @@ public class GUI_shop : MonoBehaviour
         maxButtonHeight = GUI_manager.I.maxButtonHeight;
         pagging = GUI_manager.I.pagging;
         shopItems = openIAB_JS.I.shopItems;
-        UnityScript.Lang.Array temp = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array listed = new UnityScript.Lang.Array();
         float displayWidth;
         float displayHeight;
         bool ru;
@@ -26,18 +26,14 @@ public class GUI_shop : MonoBehaviour
         float bmpWidth;
         Rect pixelRect;
         int i;
-        ShopItem obj;
         GameObject btn;
         GUI_shop_item script;
-        int temp_0 = 0;
-        ShopItem[] temp_1 = shopItems;
-        int temp_2;
-        for (temp_2 = ((System.Array)temp_1).Length; temp_0 < temp_2; temp_0++)
+        foreach (ShopItem obj in shopItems)
         {
             // Items whose action is "unlock" are left out of the shop list.
-            if (temp_1[temp_0].action_ != "unlock") temp.Push(temp_1[temp_0]);
+            if (obj.action_ != "unlock") listed.Push(obj);
         }
-        shopItems = (ShopItem[])temp.ToBuiltin(typeof(ShopItem));
+        shopItems = (ShopItem[])listed.ToBuiltin(typeof(ShopItem));
         slideScript = GetComponent<SlideScript>();
         displayWidth = Screen.width;
         displayHeight = Screen.height;
@@ -52,12 +48,8 @@ public class GUI_shop : MonoBehaviour
         back.pixelInset = pixelRect;
         objects_ = new GameObject[shopItems.Length];
         i = 0;
-        int temp_3 = 0;
-        ShopItem[] temp_4 = shopItems;
-        int temp_5;
-        for (temp_5 = ((System.Array)temp_4).Length; temp_3 < temp_5; temp_3++)
+        foreach (ShopItem obj in shopItems)
         {
-            obj = temp_4[temp_3];
             btn = (GameObject)Instantiate(shopItem_prefab);
             btn.transform.parent = gameObject.transform;
             script = btn.GetComponent<GUI_shop_item>();
@@ -88,12 +80,9 @@ public class GUI_shop : MonoBehaviour
         // Items are given positions by the slider before their own init reads pixelInset, so this
         // order matters.
         slideScript.init();
-        int temp_7 = 0;
-        GameObject[] temp_8 = objects_;
-        int temp_9;
-        for (temp_9 = ((System.Array)temp_8).Length; temp_7 < temp_9; temp_7++)
+        foreach (GameObject itemObject in objects_)
         {
-            script = temp_8[temp_7].GetComponent<GUI_shop_item>();
+            script = itemObject.GetComponent<GUI_shop_item>();
             script.init();
         }
     }

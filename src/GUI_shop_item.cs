@@ -36,12 +36,9 @@ public class GUI_shop_item : MonoBehaviour
         // Sizes derive from item height: a 300 px item gives fontSize 100, description font 18 and
         // price font 25.
         float fontSize = height_ / 3;
-        GameObject tempObj;
-        tempObj = transform.Find("DescText").gameObject;
-        descText = tempObj.gameObject.GetComponent<GUIText>();
+        descText = transform.Find("DescText").gameObject.GetComponent<GUIText>();
         float descOffset = fontSize * 0.25f;
         descText.fontSize = (int)Mathf.Floor(fontSize * 0.18f);
-        GameObject tempObj_0;
         Vector2 tempPosition = descText.pixelOffset;
         tempPosition.x = X + (width_ * 0.5f);
         descText.pixelOffset = tempPosition;
@@ -50,8 +47,7 @@ public class GUI_shop_item : MonoBehaviour
         // above it.
         tempPosition.y = Y + (descOffset * 3);
         descText.pixelOffset = tempPosition;
-        tempObj_0 = transform.Find("CostText").gameObject;
-        costText = tempObj_0.gameObject.GetComponent<GUIText>();
+        costText = transform.Find("CostText").gameObject.GetComponent<GUIText>();
         costText.fontSize = (int)Mathf.Floor(fontSize * 0.25f);
         tempPosition = costText.pixelOffset;
         tempPosition.x = X + (width_ * 0.5f);
@@ -72,12 +68,9 @@ public class GUI_shop_item : MonoBehaviour
         boughtTexture.pixelInset = boughtRect;
         // Semicolons in the description become line breaks; every line, the last included, gets a
         // trailing newline.
-        string[] lines = description_.Split(new char[]{";"[0]});
+        string[] lines = description_.Split(';');
         descText.text = string.Empty;
-        int temp_0 = 0;
-        string[] temp_1 = lines;
-        int temp_2;
-        for (temp_2 = ((System.Array)temp_1).Length; temp_0 < temp_2; temp_0++) descText.text += temp_1[temp_0] + "\n";
+        foreach (string line in lines) descText.text += line + "\n";
         update_();
         // Set last so buy taps are ignored until all child references exist.
         ready_ = true;

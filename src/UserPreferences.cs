@@ -271,9 +271,7 @@ public class UserPreferences : MonoBehaviour
 		// total and not the levels being rebuilt.
 		totalScore = 0;
 		string[] savedScores = userPrefs.levels;
-		int i = 0;
-		int count = savedScores.Length;
-		for (; i < count; i++)
+		for (int i = 0; i < savedScores.Length; i++)
 		{
 			if (savedScores[i] != null && savedScores[i] != string.Empty)
 			{
@@ -287,9 +285,7 @@ public class UserPreferences : MonoBehaviour
 		}
 		UnityScript.Lang.Array scoreList = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array timeList = new UnityScript.Lang.Array();
-		int j = 0;
-		int length = userPrefs.levelObjects.Length;
-		for (; j < length; j++)
+		for (int j = 0; j < userPrefs.levelObjects.Length; j++)
 		{
 			Level value = userPrefs.levelObjects[j];
 			if (unlimited)

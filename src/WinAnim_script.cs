@@ -98,11 +98,10 @@ public class WinAnim_script : MonoBehaviour
         string message = messageArray[index];
         // Farmer lines use ';' as a line break; each part is placed on its own line, so the text
         // starts with a newline.
-        string[] strMes = message.Split(";"[0]);
+        string[] strMes = message.Split(';');
         farmerSpeech.text = string.Empty;
-        string[] tmp4 = strMes;
 
-        foreach (var o in tmp4) farmerSpeech.text += "\n" + o;
+        foreach (string line in strMes) farmerSpeech.text += "\n" + line;
 
         Message messageCatGroup = catMessages[(int) Mathf.Round(mult*(catMessages.Length - 1))];
         string[] messageCatArray = messageCatGroup.message;

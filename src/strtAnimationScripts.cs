@@ -16,11 +16,10 @@ public class strtAnimationScripts : MonoBehaviour
 	private SoundManager soundManager;
 	public virtual void Start()
 	{
-		strtAnimationScripts self = this;
 		soundManager = SoundManager.I;
 		// Each call adds a new AudioSource to this object, so Start must run only once per object.
-		clip1Source = self.newSound(clip1);
-		clip2Source = self.newSound(clip2);
+		clip1Source = newSound(clip1);
+		clip2Source = newSound(clip2);
 		return;
 	}
 
@@ -43,18 +42,16 @@ public class strtAnimationScripts : MonoBehaviour
 
 	public virtual void playClip1()
 	{
-		strtAnimationScripts self = this;
 		// Volume is read at play time so a change in SoundManager applies to the next play without
 		// rebuilding sources.
-		clip1Source.volume = self.getVolume();
+		clip1Source.volume = getVolume();
 		clip1Source.Play();
 		return;
 	}
 
 	public virtual void playClip2()
 	{
-		strtAnimationScripts self = this;
-		clip2Source.volume = self.getVolume();
+		clip2Source.volume = getVolume();
 		clip2Source.Play();
 		geGO();
 		return;
