@@ -16,16 +16,12 @@ public class AnimationControl : MonoBehaviour
 	private float rotSpeed= 5f;
 	[System.NonSerialized]
 	public  static AnimationControl I;
-	public AnimationControl()
-	{
-	}
 
 	public virtual void Awake()
 	{
 		// Single-instance access point; a second instance in the scene would replace this
 		// reference.
 		I = this;
-		return;
 	}
 
 	public virtual void Start()
@@ -34,7 +30,6 @@ public class AnimationControl : MonoBehaviour
 		idlePref = transform.Find("CamObjectIdle").gameObject;
 		fleePref = transform.Find("CamObjectFlee").gameObject;
 		start();
-		return;
 	}
 
 	/// <summary>
@@ -46,7 +41,6 @@ public class AnimationControl : MonoBehaviour
 		transform.position = SceneManager.I.initUserPos;
 		flee = true;
 		StartCoroutine(fleeAnim());
-		return;
 	}
 
 	public virtual void startGame()
@@ -58,7 +52,6 @@ public class AnimationControl : MonoBehaviour
 		cam.transform.rotation = idlePref.transform.rotation;
 		transform.rotation = Quaternion.identity;
 		transform.position = SceneManager.I.initUserPos;
-		return;
 	}
 
 	public virtual void endGame()
@@ -71,7 +64,6 @@ public class AnimationControl : MonoBehaviour
 			flee = true;
 			StartCoroutine(fleeAnim());
 		}
-		return;
 	}
 
 	public virtual void stopAll()
@@ -79,13 +71,11 @@ public class AnimationControl : MonoBehaviour
 		// Pausing works by zeroing the speed, so the coroutine keeps running but the rotation
 		// stays fixed.
 		rotSpeed = 0;
-		return;
 	}
 
 	public virtual void playAll()
 	{
 		rotSpeed = rotSpeedInit;
-		return;
 	}
 
 	public virtual IEnumerator fleeAnim()

@@ -17,7 +17,7 @@ public class DebrisToSleep : MonoBehaviour
 	
 	private float enterTime;
 	
-	public DebrisToSleep() //Constructor of Class
+	public DebrisToSleep()
 	{
 		enterTime = 1;
 	}
@@ -54,9 +54,5 @@ public class DebrisToSleep : MonoBehaviour
 				Destroy(gameObject);
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

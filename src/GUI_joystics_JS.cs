@@ -39,13 +39,11 @@ public class GUI_joystics_JS : MonoBehaviour
 	{
 		controlScheme = SceneManager.I.controlScheme;
 		targetScript = UserControl.I;
-		return;
 	}
 
 	public virtual void calculateLook( Vector2 pos )
 	{
 		targetScript.getLook(pos);
-		return;
 	}
 
 	public virtual void calculateMove( Vector2 pos )
@@ -99,7 +97,6 @@ public class GUI_joystics_JS : MonoBehaviour
 		// The length of (sin, cos) is always 1, so the third argument does not reflect drag
 		// distance.
 		targetScript.getMove(new Vector2(x, y), yAngle, Mathf.Sqrt(xVal * xVal + yVal * yVal));
-		return;
 	}
 
 	public virtual void resetTouchLeft()
@@ -107,7 +104,6 @@ public class GUI_joystics_JS : MonoBehaviour
 		touchLeftID = -1;
 		// Feeding the centre back gives zero movement and recentres the dot.
 		calculateMove(centr);
-		return;
 	}
 
 	public virtual void resetTouchRight()
@@ -116,7 +112,6 @@ public class GUI_joystics_JS : MonoBehaviour
 		// A far-off point is passed as the released look value; its meaning rests on
 		// UserControl.getLook.
 		calculateLook(new Vector2(100000, 100000));
-		return;
 	}
 
 	public virtual void initValues()
@@ -137,7 +132,6 @@ public class GUI_joystics_JS : MonoBehaviour
 			moveCaptureArea = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.7f);
 			lookCaptureArea = new Rect(Screen.width * 0.3f, 0, Screen.width * 0.7f, Screen.height * 0.7f);
 		}
-		return;
 	}
 
 	public virtual void Update()
@@ -223,7 +217,6 @@ public class GUI_joystics_JS : MonoBehaviour
 			}
 			resetTouchLeft();
 		}
-		return;
 	}
 
 	public virtual IEnumerator scaleTex( GUITexture tex, Rect orig )

@@ -74,6 +74,5 @@ public class GUI_joystics_placeElements : MonoBehaviour
 		joyControl.leftPawRect = pixInset;
 		// Must run last, since it reads baseRect set above and Screen size for the capture areas.
 		joyControl.initValues();
-		return;
 	}
 }

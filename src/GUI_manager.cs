@@ -343,8 +343,4 @@ public class GUI_manager : MonoBehaviour
         // Half the screen height split across three buttons, e.g. 960 px gives 160.
         maxButtonHeight = screenHeight*.5f/3f;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -181,8 +181,4 @@ public class GUI_options_placements : MonoBehaviour
 
 		options.init ();
 	}
-	
-	public void Main ()
-	{
-	}
 }

@@ -74,8 +74,4 @@ public class GUI_pause_JS : MonoBehaviour
 		r = new Rect ((scrW - ws) * 0.5f, r2.y + r2.height/3*0.5f, ws, h);
 		gt.pixelInset = r;
 	}
-
-	public void Main ()
-	{
-	}
 }

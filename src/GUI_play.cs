@@ -155,8 +155,4 @@ public class GUI_play : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) GUI_manager.I.getTitle();
 	}
-
-	public void Main ()
-	{
-	}
 }

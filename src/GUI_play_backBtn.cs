@@ -11,8 +11,4 @@ public class GUI_play_backBtn : MonoBehaviour
 	{
 		GUI_manager.I.getTitle();
 	}
-	
-	public void Main ()
-	{
-	}
 }

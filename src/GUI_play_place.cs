@@ -131,8 +131,4 @@ public class GUI_play_place : MonoBehaviour
 
 		oldX = currX;
 	}
-	
-	public void Main ()
-	{
-	}
 }

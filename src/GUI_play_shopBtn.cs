@@ -11,8 +11,4 @@ public class GUI_play_shopBtn : MonoBehaviour
 	{
 		GUI_manager.I.getShop();
 	}
-	
-	public void Main ()
-	{
-	}
 }

@@ -56,8 +56,4 @@ public class GUI_play_startBtn : MonoBehaviour
 		}
 		pressTime = 100;
 	}
-	
-	public void Main ()
-	{
-	}
 }

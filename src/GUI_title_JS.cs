@@ -142,8 +142,4 @@ public class GUI_title_JS : MonoBehaviour{
 
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

@@ -14,8 +14,4 @@ public class GUI_unlock_JS : MonoBehaviour{
   buyB.init(num);
  }
 
- public virtual void Main()
- {
- }
-
 }

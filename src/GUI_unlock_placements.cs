@@ -16,10 +16,6 @@ public class GUI_unlock_placements : MonoBehaviour
 	
 	public Texture2D rus;
 	
-	public GUI_unlock_placements() //Constructor of Class
-	{
-	}
-	
 	/// <summary>
 	/// Sizes the popup from the bottom up: the buy button half a button height above the edge, the
 	/// background up to one padding below the top, and the icon above the text rows.
@@ -171,10 +167,5 @@ public class GUI_unlock_placements : MonoBehaviour
 		transform.Find("GUI_unlock_conditionText").gameObject.SetActive(false);
 		
 		}
-	}
-	
-	
-	public virtual void Main()
-	{
 	}
 }

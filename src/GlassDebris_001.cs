@@ -25,7 +25,7 @@ public class GlassDebris_001 : MonoBehaviour
 	
 	private bool exploded;
 	
-	public GlassDebris_001() //Constructor of Class
+	public GlassDebris_001()
 	{
 		pieces = 10;
 		power = 0.05f;
@@ -82,9 +82,5 @@ public class GlassDebris_001 : MonoBehaviour
 		{
 			Destroy(baseObject);
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class HiScorBtn : MonoBehaviour
 {
-	public HiScorBtn() //Constructor of Class
-	{
-	}
-	
 	public virtual void OnMouseDown()
 	{
 		SoundManager.I.btn();
@@ -20,9 +16,5 @@ public class HiScorBtn : MonoBehaviour
 		// Acts only while the texture is enabled, because the title screen disables this button
 		// instead of deactivating it.
 		if (GetComponent<GUITexture>().enabled)GUI_manager.I.getOptions();
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

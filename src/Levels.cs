@@ -22,8 +22,4 @@ public class level
 	public string[] desc;
 
 	public int score;
-
-	public level()
-	{
-	}
 }

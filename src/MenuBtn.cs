@@ -14,8 +14,4 @@ public class MenuBtn : MonoBehaviour
 	{
 		GUI_manager.I.getConfirmation();
 	}
-	
-	public void Main ()
-	{
-	}
 }

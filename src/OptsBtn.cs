@@ -6,9 +6,6 @@ using UnityEngine;
 [Serializable]
 public class OptsBtn : MonoBehaviour
 {
-	public OptsBtn() //Constructor of Class
-	{
-	}
 	public virtual void OnMouseDown()
 	{
 		SoundManager.I.btn();
@@ -17,9 +14,5 @@ public class OptsBtn : MonoBehaviour
 	public virtual void OnMouseUp()
 	{
 		GUI_manager.I.getOptions();
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

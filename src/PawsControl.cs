@@ -12,14 +12,10 @@ public class PawsControl : MonoBehaviour
 	public bool pawsReady;
 	[System.NonSerialized]
 	public  static PawsControl I;
-	public PawsControl()
-	{
-	}
 
 	public virtual void Awake()
 	{
 		I = this;
-		return;
 	}
 
 	public virtual void Start()
@@ -27,7 +23,6 @@ public class PawsControl : MonoBehaviour
 		paws = GameObject.Find("Paws01_anim");
 		paws.animation.wrapMode = WrapMode.Once;
 		StopAll();
-		return;
 	}
 
 	public virtual IEnumerator playLeft()
@@ -73,6 +68,5 @@ public class PawsControl : MonoBehaviour
 		pawsReady = true;
 		paws.gameObject.SetActive(false);
 		paws.animation.Stop();
-		return;
 	}
 }

@@ -8,10 +8,6 @@ public class PlayBtn : MonoBehaviour
 {
 	private GameObject coreObject;
 	
-	public PlayBtn() //Constructor of Class
-	{
-	}
-	
 	public virtual void Start()
 	{
 		coreObject = GameObject.Find("CoreObject");
@@ -27,9 +23,5 @@ public class PlayBtn : MonoBehaviour
 		// Sets the limited mode before switching screens so the next scene starts in timed play.
 		SceneManager.I.setLimited();
 		GUI_manager.I.getPlay();
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

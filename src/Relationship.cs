@@ -22,14 +22,10 @@ public class Relationship : MonoBehaviour
 	public float pawForce = 1.5f;
 	[System.NonSerialized]
 	public  static Relationship I;
-	public Relationship()
-	{
-	}
 
 	public virtual void Awake()
 	{
 		I = this;
-		return;
 	}
 
 	public virtual void Start()
@@ -41,7 +37,6 @@ public class Relationship : MonoBehaviour
 		userControl = GetComponent<UserControl>();
 		stats = Statistics.I;
 		userPrefs = UserPreferences.I;
-		return;
 	}
 
 	public virtual void startGame()
@@ -64,7 +59,6 @@ public class Relationship : MonoBehaviour
 			}
 			_time = 60f + addTime;
 		}
-		return;
 	}
 
 	public virtual void endGame()
@@ -72,7 +66,6 @@ public class Relationship : MonoBehaviour
 		addTime = 0;
 		timeLockScore = 0;
 		timeLock = false;
-		return;
 	}
 
 	public virtual void Update()
@@ -103,7 +96,6 @@ public class Relationship : MonoBehaviour
 				}
 			}
 		}
-		return;
 	}
 
 	public virtual void smashLeft()
@@ -121,7 +113,6 @@ public class Relationship : MonoBehaviour
 				rb.AddTorque(transform.forward * -2 * pawForce);
 			}
 		}
-		return;
 	}
 
 	public virtual void smashRight()
@@ -137,6 +128,5 @@ public class Relationship : MonoBehaviour
 				rb.AddTorque(transform.forward * 2 * pawForce);
 			}
 		}
-		return;
 	}
 }

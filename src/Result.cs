@@ -15,7 +15,4 @@ public class Result
 	public int bestScore;
 	public int time_;
 	public int bestTime;
-	public Result()
-	{
-	}
 }

@@ -15,8 +15,4 @@ public class ResumeBtn : MonoBehaviour
 		GUI_manager.I.getUnpause();
 		SceneManager.I.setPlay();
 	}
-	
-	public void Main ()
-	{
-	}
 }

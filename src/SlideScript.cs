@@ -98,8 +98,4 @@ public class SlideScript : MonoBehaviour
 		
 		allReady = true;
 	}
-	
-	public void Main ()
-	{
-	}
 }

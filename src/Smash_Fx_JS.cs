@@ -10,10 +10,6 @@ public class Smash_Fx_JS : MonoBehaviour
 	
 	public Sprite rus;
 	
-	public Smash_Fx_JS() //Constructor of Class
-	{
-	}
-	
 	public virtual void Start()
 	{
 	if(SceneManager.I.ru) {
@@ -34,9 +30,5 @@ public class Smash_Fx_JS : MonoBehaviour
 	public virtual void explo()
 	{
 		Destroy(gameObject);
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

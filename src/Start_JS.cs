@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class Start_JS : MonoBehaviour
 {
-	public Start_JS() //Constructor of Class
-	{
-	}
-	
 	public virtual void Start()
 	{
 		float scrW = Screen.width;
@@ -32,9 +28,5 @@ public class Start_JS : MonoBehaviour
 		// value.
 		gui_text.pixelOffset = new Vector2(scrW*0.5f, gui_text.pixelOffset.y);
 		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, icon.pixelInset.y);
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

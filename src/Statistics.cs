@@ -23,14 +23,10 @@ public class Statistics : MonoBehaviour
 	private int bestTime;
 	[System.NonSerialized]
 	public  static Statistics I;
-	public Statistics()
-	{
-	}
 
 	public virtual void Awake()
 	{
 		I = this;
-		return;
 	}
 
 	public virtual void Start()
@@ -40,7 +36,6 @@ public class Statistics : MonoBehaviour
 		sceneManager = SceneManager.I;
 		userPreferences = UserPreferences.I;
 		guiManager = GUI_manager.I;
-		return;
 	}
 
 	public virtual void startGame()
@@ -49,25 +44,21 @@ public class Statistics : MonoBehaviour
 		combo = 0;
 		affectedObjects = 0;
 		destroysedObjects = 0;
-		return;
 	}
 
 	public virtual void destroy()
 	{
 		destroysedObjects++;
-		return;
 	}
 
 	public virtual void affect()
 	{
 		affectedObjects++;
-		return;
 	}
 
 	public virtual void addTotal( int val )
 	{
 		totalScore += val;
-		return;
 	}
 
 	public virtual float getPercents()
@@ -89,25 +80,21 @@ public class Statistics : MonoBehaviour
 	{
 		score += val;
 		guiManager.setScore(score);
-		return;
 	}
 
 	public virtual void addCombo( int val )
 	{
 		combo += val;
-		return;
 	}
 
 	public virtual void setBestScore( int val )
 	{
 		bestScore = val;
-		return;
 	}
 
 	public virtual void setBestTime( int val )
 	{
 		bestTime = val;
-		return;
 	}
 
 	public virtual Result getResult()

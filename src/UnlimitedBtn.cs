@@ -8,10 +8,6 @@ public class UnlimitedBtn : MonoBehaviour
 {
 	private GameObject coreObject;
 	
-	public UnlimitedBtn() //Constructor of Class
-	{
-	}
-	
 	public virtual void Start()
 	{
 		coreObject = GameObject.Find("CoreObject");
@@ -28,9 +24,5 @@ public class UnlimitedBtn : MonoBehaviour
 		// time limit.
 		SceneManager.I.setUnlimited();
 		GUI_manager.I.getPlay();
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

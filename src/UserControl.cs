@@ -277,8 +277,4 @@ public class UserControl : MonoBehaviour
             controler.Move(groundVelocity*time);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -396,10 +396,6 @@ public class CurrentUser
 	public int money;
 
 	public Level[] levelObjects;
-
-	public CurrentUser()
-	{
-	}
 }
 
 [Serializable]
@@ -430,10 +426,6 @@ public class Level
 	public int time_;
 
 	public bool dummy;
-
-	public Level()
-	{
-	}
 }
 
 [Serializable]
@@ -458,8 +450,4 @@ public class ShopItem
 	public bool bought_;
 
 	public bool active_;
-
-	public ShopItem()
-	{
-	}
 }

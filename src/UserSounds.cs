@@ -148,8 +148,4 @@ public class UserSounds : MonoBehaviour
         tmp.clip = sound;
         return tmp;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -4,9 +4,6 @@ using UnityEngine;
 public class Message
 {
     public string[] message;
-    public Message()
-    {
-    }
 }
 
 [System.Serializable]
@@ -152,9 +149,5 @@ public class WinAnim_script : MonoBehaviour
     {
         GameObject obj = transform.gameObject;
         return obj.AddComponent<AudioSource>();
-    }
-
-    public virtual void Main()
-    {
     }
 }

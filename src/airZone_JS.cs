@@ -24,7 +24,7 @@ public class airZone_JS : MonoBehaviour
 	
 	public float gravityMultiplier;
 	
-	public airZone_JS() //Constructor of Class
+	public airZone_JS()
 	{
 		// Inside the zone, gravity drops to 20 percent of its value on entry.
 		gravityMultiplier = 0.2f;
@@ -70,9 +70,5 @@ public class airZone_JS : MonoBehaviour
 				bounded = false;
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -21,7 +21,7 @@ public class bookDebris_001 : MonoBehaviour
 	
 	private bool exploded;
 	
-	public bookDebris_001() //Constructor of Class
+	public bookDebris_001()
 	{
 		pieces = 10;
 	}
@@ -76,9 +76,5 @@ public class bookDebris_001 : MonoBehaviour
 		{
 			Destroy(baseObject);
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

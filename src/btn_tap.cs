@@ -21,8 +21,4 @@ public class btn_tap : MonoBehaviour
             scr.continueAnim();
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

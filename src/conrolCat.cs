@@ -27,8 +27,4 @@ public class conrolCat : MonoBehaviour
 			SceneManager.I.setControlScheme("Classic");
 		}
 	}
-	
-	public void Main ()
-	{
-	}
 }

@@ -24,8 +24,4 @@ public class conrolClassic : MonoBehaviour
 			SceneManager.I.setControlScheme("Cat");
 		}
 	}
-	
-	public void Main ()
-	{
-	}
 }

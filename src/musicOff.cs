@@ -25,5 +25,4 @@ public class musicOff : MonoBehaviour
 		}
 
 	}
-	public virtual void Main (){}
 }

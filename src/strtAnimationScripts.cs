@@ -20,7 +20,6 @@ public class strtAnimationScripts : MonoBehaviour
 		// Each call adds a new AudioSource to this object, so Start must run only once per object.
 		clip1Source = newSound(clip1);
 		clip2Source = newSound(clip2);
-		return;
 	}
 
 	public virtual void geGO()
@@ -37,7 +36,6 @@ public class strtAnimationScripts : MonoBehaviour
 		{
 			spriteRendr.sprite = go[0];
 		}
-		return;
 	}
 
 	public virtual void playClip1()
@@ -46,7 +44,6 @@ public class strtAnimationScripts : MonoBehaviour
 		// rebuilding sources.
 		clip1Source.volume = getVolume();
 		clip1Source.Play();
-		return;
 	}
 
 	public virtual void playClip2()
@@ -54,7 +51,6 @@ public class strtAnimationScripts : MonoBehaviour
 		clip2Source.volume = getVolume();
 		clip2Source.Play();
 		geGO();
-		return;
 	}
 
 	private float getVolume()

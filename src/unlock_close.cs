@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class unlock_close : MonoBehaviour
 {
-	public unlock_close() //Constructor of Class
-	{
-	}
-	
 	public virtual void OnMouseDown()
 	{
 		SoundManager.I.btn();
@@ -18,9 +14,5 @@ public class unlock_close : MonoBehaviour
 	public virtual void OnMouseUp()
 	{
 		GUI_manager.I.getPlay();
-	}
-	
-	public virtual void Main()
-	{
 	}
 }
