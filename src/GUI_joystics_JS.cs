@@ -80,13 +80,13 @@ public class GUI_joystics_JS : MonoBehaviour
 		}
 		// Angle from screen-up, signed by the cross product so drags to the right give negative
 		// angles; it drives the dot position and is passed to getMove.
-		float yAngle = Vector3.Angle(new Vector3(0, 1, 0), new Vector3(pos.x - centr.x, pos.y - centr.y, 0));
-		if ((0 < Vector3.Cross(new Vector3(0, 1, 0), new Vector3(pos.x - centr.x, pos.y - centr.y, 0)).z))
+		float yAngle = Vector3.Angle(Vector3.up, new Vector3(pos.x - centr.x, pos.y - centr.y, 0));
+		if (0 < Vector3.Cross(Vector3.up, new Vector3(pos.x - centr.x, pos.y - centr.y, 0)).z)
 		{
 			yAngle = -yAngle;
 		}
-		float xVal = Mathf.Sin(yAngle * 0.017453292f);
-		float yVal = Mathf.Cos(yAngle * 0.017453292f);
+		float xVal = Mathf.Sin(yAngle * Mathf.Deg2Rad);
+		float yVal = Mathf.Cos(yAngle * Mathf.Deg2Rad);
 		float dist = (centr - pos).magnitude;
 		if (dist > rad)
 		{
@@ -122,12 +122,12 @@ public class GUI_joystics_JS : MonoBehaviour
 		rad = baseRect.height * 0.5f;
 		// Any scheme other than Cat or Classic leaves both capture areas empty, so no drag is
 		// taken.
-		if ((controlScheme == "Cat"))
+		if (controlScheme == "Cat")
 		{
 			moveCaptureArea = new Rect(0, 0, Screen.width * 0.5f, Screen.height * 0.7f);
 			lookCaptureArea = new Rect(0, 0, 0, 0);
 		}
-		else if ((controlScheme == "Classic"))
+		else if (controlScheme == "Classic")
 		{
 			moveCaptureArea = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.7f);
 			lookCaptureArea = new Rect(Screen.width * 0.3f, 0, Screen.width * 0.7f, Screen.height * 0.7f);
@@ -144,7 +144,7 @@ public class GUI_joystics_JS : MonoBehaviour
 				Touch touch = touches[i];
 				// Paw and jump buttons are tested first, so a touch that falls on them and a
 				// capture area is always treated as a button.
-				if ((touch.phase == TouchPhase.Began))
+				if (touch.phase == TouchPhase.Began)
 				{
 					if (rightPawRect.Contains(touch.position))
 					{
@@ -166,7 +166,7 @@ public class GUI_joystics_JS : MonoBehaviour
 						touchLeftID = touch.fingerId;
 						calculateMove(touch.position);
 					}
-					else if (((lookCaptureArea.Contains(touch.position) && ((controlScheme == "Classic")))))
+					else if (lookCaptureArea.Contains(touch.position) && controlScheme == "Classic")
 					{
 						touchRightID = touch.fingerId;
 						// deltaPosition is relative motion, unlike the absolute position used for
@@ -174,35 +174,35 @@ public class GUI_joystics_JS : MonoBehaviour
 						calculateLook(touch.deltaPosition);
 					}
 				}
-				else if ((touch.phase == TouchPhase.Moved))
+				else if (touch.phase == TouchPhase.Moved)
 				{
-					if ((touch.fingerId == touchLeftID))
+					if (touch.fingerId == touchLeftID)
 					{
 						calculateMove(touch.position);
 					}
-					if ((((controlScheme == "Classic") && ((touch.fingerId == touchRightID)))))
+					if (controlScheme == "Classic" && touch.fingerId == touchRightID)
 					{
 						calculateLook(touch.deltaPosition);
 					}
 				}
-				else if ((touch.phase == TouchPhase.Ended))
+				else if (touch.phase == TouchPhase.Ended)
 				{
-					if ((touch.fingerId == touchLeftID))
+					if (touch.fingerId == touchLeftID)
 					{
 						resetTouchLeft();
 					}
-					if ((((controlScheme == "Classic") && ((touch.fingerId == touchRightID)))))
+					if (controlScheme == "Classic" && touch.fingerId == touchRightID)
 					{
 						resetTouchRight();
 					}
 				}
-				else if ((touch.phase == TouchPhase.Canceled))
+				else if (touch.phase == TouchPhase.Canceled)
 				{
-					if ((touch.fingerId == touchLeftID))
+					if (touch.fingerId == touchLeftID)
 					{
 						resetTouchLeft();
 					}
-					if ((((controlScheme == "Classic") && ((touch.fingerId == touchRightID)))))
+					if (controlScheme == "Classic" && touch.fingerId == touchRightID)
 					{
 						resetTouchRight();
 					}
@@ -211,7 +211,7 @@ public class GUI_joystics_JS : MonoBehaviour
 		}
 		else
 		{
-			if ((controlScheme == "Classic"))
+			if (controlScheme == "Classic")
 			{
 				resetTouchRight();
 			}

@@ -78,7 +78,7 @@ public class Relationship : MonoBehaviour
 				guiManager.setTime(_time);
 				// The score test runs every frame, so gameOver may be called on several frames
 				// until pause or endGame stops it.
-				if ((stats.getScore() >= timeLockScore))
+				if (stats.getScore() >= timeLockScore)
 				{
 					SceneManager.I.gameOver();
 				}
@@ -86,7 +86,7 @@ public class Relationship : MonoBehaviour
 			else
 			{
 				_time -= Time.deltaTime;
-				if ((_time <= 0))
+				if (_time <= 0)
 				{
 					SceneManager.I.gameOver();
 				}

@@ -99,12 +99,12 @@ public class Statistics : MonoBehaviour
 
 	public virtual Result getResult()
 	{
-		bestScore = ((bestScore < score))? score : bestScore;
+		bestScore = (bestScore < score)? score : bestScore;
 		int cur_time = (int)Relationship.I._time;
-		if ((bestTime != 0))
+		if (bestTime != 0)
 		{
 			// Lower time counts as better here; 0 is taken as no record yet.
-			bestTime = ((bestTime > cur_time))? cur_time : bestTime;
+			bestTime = (bestTime > cur_time)? cur_time : bestTime;
 		}
 		else
 		{
@@ -112,11 +112,11 @@ public class Statistics : MonoBehaviour
 		}
 		// Clamping keeps counts at or below the number of objects, so 12 hits among 10 objects
 		// show as 10.
-		if ((affectedObjects > countOfObjects))
+		if (affectedObjects > countOfObjects)
 		{
 			affectedObjects = countOfObjects;
 		}
-		if ((destroysedObjects > countOfObjects))
+		if (destroysedObjects > countOfObjects)
 		{
 			destroysedObjects = countOfObjects;
 		}
