@@ -20,16 +20,16 @@ public class GUI_result_JS : MonoBehaviour
         // Shown as hit over total, e.g. "7/20".
         objectsAffected.text = values.affectedObjects.ToString() + "/" + values.countOfObjects.ToString();
         objectsDestroyed.text = values.destroysedObjects.ToString();
-        bool localeVariable = SceneManager.I.ru;
+        bool ru = SceneManager.I.ru;
         // Unlimited mode shows elapsed time against the best time instead of score, tinted light
         // blue.
         if (SceneManager.I.unlimitedMode) {
-            if (localeVariable) totalTitle.text = "Время:";
+            if (ru) totalTitle.text = "Время:";
             else totalTitle.text = "Time:";
             totalTitle.color = new Color(0.2f, 0.8f, 1f, 1f);
             total.text = parseTime(values.time_);
             total.color = new Color(0.2f, 0.8f, 1f, 1f);
-            if (localeVariable) bestResultTitle.text = "Лучшее время:";
+            if (ru) bestResultTitle.text = "Лучшее время:";
             else bestResultTitle.text = "Best time:";
             bestResult.text = parseTime(values.bestTime);
         }

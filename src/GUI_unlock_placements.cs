@@ -76,11 +76,11 @@ public class GUI_unlock_placements : MonoBehaviour
 		// ratio sets the popup width.
 		width = buyRect.width;
 		height = scrH-(maxButtonHeight*0.5f)-pagging;
-		Rect poppuRect = new Rect((scrW - width) *0.5f,
+		Rect popupRect = new Rect((scrW - width) *0.5f,
 			 (maxButtonHeight*0.5f),
 			 width,
 			 height);
-		gt.pixelInset = poppuRect;
+		gt.pixelInset = popupRect;
 		
 		
 		gt = transform.Find("GUI_unlock_X").gameObject.GetComponent<GUITexture>();
@@ -89,8 +89,8 @@ public class GUI_unlock_placements : MonoBehaviour
 		width = height *coeff;
 		// The close button hangs 20 percent of its width past the popup's right edge and is flush
 		// with its top.
-		r = new Rect(poppuRect.x+poppuRect.width-(width*0.8f),
-			poppuRect.y+poppuRect.height-height,
+		r = new Rect(popupRect.x+popupRect.width-(width*0.8f),
+			popupRect.y+popupRect.height-height,
 			width,
 			height);
 		gt.pixelInset = r;
@@ -99,17 +99,17 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		// The gap between the icon and the buy button holds three text rows, each 30 percent of
 		// the gap, with the font at 80 percent of a row.
-		var botRow = iconRect.y-buyRect.y-buyRect.height;
-		var colWidth = botRow * 0.3f;
-		int fontSize = (int)Mathf.Round(colWidth*0.8f);
+		var gap = iconRect.y-buyRect.y-buyRect.height;
+		var rowHeight = gap * 0.3f;
+		int fontSize = (int)Mathf.Round(rowHeight*0.8f);
 		
-		float halfWidth = poppuRect.x+poppuRect.width*0.5f;
+		float centerX = popupRect.x+popupRect.width*0.5f;
 		float colTop = iconRect.y;
 		GUIText gui_text = null;
 		
 		gui_text = transform.Find("GUI_unlock_firstText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = fontSize;
-		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
+		gui_text.pixelOffset = new Vector2(centerX, gui_text.pixelOffset.y);
 		// The offset is set in two steps because each step copies the other axis from the current
 		// value.
 		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop);
@@ -122,22 +122,22 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		gui_text = transform.Find("GUI_unlock_conditionText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = (int)(fontSize*1.2f);
-		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
-		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-colWidth);
+		gui_text.pixelOffset = new Vector2(centerX, gui_text.pixelOffset.y);
+		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-rowHeight);
 		
 		UserPreferences user = UserPreferences.I;
 		// Shows coins still missing as the level's condition minus the total. This value is not
 		// clamped, so it can go to zero or below.
-		int text = user.levels[num].condition-user.getTotal();
-		gui_text.text = text.ToString();
+		int missing = user.levels[num].condition-user.getTotal();
+		gui_text.text = missing.ToString();
 		
 		gt = transform.Find("GUI_unlock_coin").gameObject.GetComponent<GUITexture>();
-		height = colWidth;
+		height = rowHeight;
 		coeff = (float)gt.texture.width / (float)gt.texture.height;
 		width = height * coeff;
 		// The coin icon is placed one button height in from the popup's right edge, with its top
 		// aligned to the count text.
-		r = new Rect(poppuRect.x + poppuRect.width-maxButtonHeight,
+		r = new Rect(popupRect.x + popupRect.width-maxButtonHeight,
 			 gui_text.pixelOffset.y-height,
 			 width,
 			 height);
@@ -146,8 +146,8 @@ public class GUI_unlock_placements : MonoBehaviour
 		
 		gui_text = transform.Find("GUI_unlock_secondText").gameObject.GetComponent<GUIText>();
 		gui_text.fontSize = fontSize;
-		gui_text.pixelOffset = new Vector2(halfWidth, gui_text.pixelOffset.y);
-		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-(colWidth*2));
+		gui_text.pixelOffset = new Vector2(centerX, gui_text.pixelOffset.y);
+		gui_text.pixelOffset = new Vector2(gui_text.pixelOffset.x, colTop-(rowHeight*2));
 		if (inRus)
 			gui_text.text = "что бы открыть уровень.";
 		else 

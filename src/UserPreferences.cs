@@ -305,9 +305,9 @@ public class UserPreferences : MonoBehaviour
 					continue;
 				}
 				// The unlock check uses the previous level; the first level has none and is open.
-				Level level = userPrefs.levelObjects[j > 0 ? j - 1 : j];
+				Level previous = userPrefs.levelObjects[j > 0 ? j - 1 : j];
 				// In unlimited mode a level opens once the one before has a saved time above zero.
-				if (j == 0 || level.time_ > 0)
+				if (j == 0 || previous.time_ > 0)
 				{
 					value.@lock = false;
 					value.score = 0;
