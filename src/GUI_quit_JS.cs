@@ -22,9 +22,9 @@ public class GUI_quit_JS : MonoBehaviour
     {
         float displayWidth = Screen.width;
         float displayHeight = Screen.height;
-        float bmpWidth = default(float);
-        float bmpHeight = default(float);
-        Rect pixelRect = default(Rect);
+        float bmpWidth;
+        float bmpHeight;
+        Rect pixelRect;
         GUITexture bgTexture = null;
         bgTexture = transform.Find("GUI_quit_bg").gameObject.GetComponent<GUITexture>();
         bmpHeight = maxButtonHeight;

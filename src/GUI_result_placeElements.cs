@@ -33,10 +33,10 @@ public class GUI_result_placeElements : MonoBehaviour
     {
         float displayWidth = Screen.width;
         float displayHeight = Screen.height;
-        float ratio = default(float);
-        float bmpWidth = default(float);
-        float bmpHeight = default(float);
-        Rect pixelRect = default(Rect);
+        float ratio;
+        float bmpWidth;
+        float bmpHeight;
+        Rect pixelRect;
         GUITexture guitex = null;
         bool ru = SceneManager.I.ru;
         guitex = transform.Find("GUI_result_replay").gameObject.GetComponent<GUITexture>();

@@ -28,7 +28,7 @@ public class GUI_unlock_placements : MonoBehaviour
 		float coeff = 0;
 		float height = 0;
 		float width = 0;
-		Rect r = default(Rect);
+		Rect r;
 		
 		guiManager = GUI_manager.I;
 		maxButtonHeight = guiManager.maxButtonHeight;
